@@ -218,7 +218,8 @@ public class BallControl : MonoBehaviour
                 Ball_mask.GetComponent<Image>().fillAmount = 0;
             }
             Ball_mask.GetComponent<Image>().color = collision.gameObject.GetComponent<SpriteRenderer>().color;
-            StartCoroutine(ball_mask());
+            StopCoroutine("ball_mask");
+            StartCoroutine("ball_mask");
         }
     }
 

@@ -52,6 +52,11 @@ public class BigFish : MonoBehaviour
             {
                 BallControl.instance.mask_color = BallControl.instance.Ball_mask.GetComponent<Image>().color;
                 BallControl.instance.isfishcoll = true;
+                // A touch again within 0.1 s would else leave the earlier layer filling too.
+                if (Fish_Mask != null)
+                {
+                    Fish_Mask.GetComponent<fish_Mask>().StopAllCoroutines();
+                }
                 Fish_Mask = Instantiate(fish_mask, new Vector3(transform.position.x, transform.position.y, -maskZ), transform.rotation);
                 Fish_Mask.transform.localScale = transform.localScale;
                 Fish_Mask.GetComponent<fish_Mask>().color_speed = color_speed;
@@ -173,8 +178,8 @@ public class BigFish : MonoBehaviour
         }
         transform.Translate(Vector2.left * Time.deltaTime * moveSpeed);
 
-        // After game over, a fish passing x = -27 while facing left is turned 180 degrees about Y,
-        // so its local left now carries it back.
+        // After game over, a fish passing x = -27 while facing left, or a mirrored one passing
+        // x = 27, is turned 180 degrees about Y, so its local left now carries it back.
         if (BallControl.instance.gameover == true)
         {
             if (transform.position.x < -27f && transform.localScale.x > 0)
@@ -183,7 +188,7 @@ public class BigFish : MonoBehaviour
             }
             if (transform.position.x > 27f && transform.localScale.x < 0)
             {
-                transform.rotation = Quaternion.Euler(0, 0, 0);
+                transform.rotation = Quaternion.Euler(0, 180, 0);
             }
         }
         if (Fish_Mask != null)

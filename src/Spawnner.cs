@@ -28,8 +28,8 @@ public class Spawnner : MonoBehaviour
 
     void Update()
     {
-        // Any key held, or a click on this object, starts loading the Game scene.
-        if(Input.anyKey)
+        // Any key pressed, or a click on this object, starts loading the Game scene.
+        if(Input.anyKeyDown)
         {
             LevelLoader.instance.Loadgame = true;
         }

@@ -69,7 +69,7 @@ public class whale : MonoBehaviour
                 // Parented so the voice follows the whale as it moves.
                 voice.transform.SetParent(gameObject.transform);//보스의 transform을 따라가게
                 yield return new WaitForSeconds(0.1f);
-                BallControl.instance.isWhale = true;//보스가 보이스 생성
+                BallControl.instance.isWhale = isVoice;//보스가 보이스 생성
             }
             yield return new WaitForSeconds(0.05f);
         }

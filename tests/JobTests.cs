@@ -102,6 +102,14 @@ public class JobTests
         Run(0.2f);
         Assert.Equal(Green, Gauge.color);
         Assert.Equal(0.1f, Gauge.fillAmount, 3);
+
+        // A touch again within 0.1 s keeps one fill loop.
+        Run(0.05f);
+        Ball.transform.position = new Vector3(0, 0, 0);
+        Run(0.02f);
+        Ball.transform.position = new Vector3(0, -3.5f, 0);
+        Run(0.5f);
+        Assert.Equal(0.4f, Gauge.fillAmount, 3);
     }
 
     [Fact]
@@ -143,6 +151,23 @@ public class JobTests
         float painted = layer.fillAmount;
         Run(0.5f);
         Assert.Equal(painted, layer.fillAmount);
+
+        // A touch again within 0.1 s lays a new layer and the earlier one stops.
+        Gauge.color = Red;
+        Gauge.fillAmount = 1;
+        Ball.transform.position = new Vector3(-3, 0, 0);
+        Run(0.02f);
+        Ball.transform.position = new Vector3(0, 0, 0);
+        Run(0.02f);
+        Ball.transform.position = new Vector3(-3, 0, 0);
+        Run(0.02f);
+        Ball.transform.position = new Vector3(0, 0, 0);
+        Run(0.5f);
+        GameObject[] layers = Tagged("Mask");
+        Assert.Equal(3, layers.Length);
+        Assert.Equal(0.05f, layers[1].GetComponent<Image>().fillAmount, 3);
+        Assert.Equal(0.25f, layers[2].GetComponent<Image>().fillAmount, 3);
+        Assert.Equal(0.88f, Gauge.fillAmount, 3);
     }
 
     [Fact]
@@ -272,6 +297,7 @@ public class JobTests
 
         Run(0.4f);
         Assert.True(Ball.WhaleExist);
+        Assert.False(Ball.isWhale);
         Assert.Equal(rest, Ball.Camera.transform.position);
         Assert.True(Ball.endAudio.isPlaying);
         Assert.Single(Tagged("WhalePoint"));
@@ -335,8 +361,11 @@ public class JobTests
         Assert.NotEqual(White, GameObject.FindGameObjectWithTag("backGround").GetComponent<SpriteRenderer>().color);
         Assert.NotEqual(White, Ball.GetComponent<SpriteRenderer>().color);
         BigFish fish = Spawn(Ball.FishList[0], -27.5f, 0).GetComponent<BigFish>();
+        BigFish mirrored = Spawn(Ball.FishList[0], 27.5f, 0).GetComponent<BigFish>();
+        mirrored.transform.localScale = new Vector3(-1, 1, 1);
         Run(8.5f);
         Assert.True(fish.transform.position.x > -27.5f);
+        Assert.True(mirrored != null && mirrored.transform.position.x < 27.5f);
         Assert.Equal(0.5f, body.moveSpeed);
         Assert.True(InstanMoveBtn.instance.EndImage.color.a < 1);
         Run(4.5f);

@@ -30,12 +30,19 @@ namespace UnityEngine
         // Stand-in only: the host sets an axis such as "Horizontal" to a value from -1 to 1.
         public static void SetAxis(string axisName, float value)
         {
+            // An axis that leaves 0 stands for a key pressed.
+            keyPressed |= value != 0 && GetAxis(axisName) == 0;
             axes[axisName] = value;
         }
 
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float value) ? value : 0;
 
         public static bool anyKey => mouseHeld || axes.Values.Any(v => v != 0);
+
+        // True in the frame a key or the mouse button is pressed.
+        public static bool anyKeyDown { get; internal set; }
+
+        internal static bool keyPressed;
     }
 
     // Stand-in only: the frame loop that the host drives.
@@ -59,6 +66,8 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = dt;
             clock += dt;
+            Input.anyKeyDown = Input.keyPressed || (Input.mouseHeld && !mouseWasHeld);
+            Input.keyPressed = false;
             foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
             {
                 b.started = true;

@@ -200,12 +200,32 @@ namespace UnityEngine
             coroutine.Advance();
             return coroutine;
         }
+
+        // Runs the method of that name; only StopCoroutine with the same name stops it.
+        public Coroutine StartCoroutine(string methodName)
+        {
+            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Coroutine coroutine = StartCoroutine((IEnumerator)method.Invoke(this, null));
+            coroutine.methodName = methodName;
+            return coroutine;
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            Engine.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
+        }
+
+        public void StopAllCoroutines()
+        {
+            Engine.coroutines.RemoveAll(c => c.owner == this);
+        }
     }
 
     public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string methodName;
         internal double wake;
         internal int frame;
 
