@@ -102,8 +102,8 @@ public class whale : MonoBehaviour
                     // least three entries.
                     if (BallControl.instance.ColorPointList[a].GetComponent<UnityEngine.Experimental.Rendering.Universal.Light2D>().enabled && !BallControl.instance.gameover)
                     {
-                        GameObject Color = Instantiate(BallControl.instance.WhalePoint, BallControl.instance.ColorPointList[a].transform.position, Quaternion.identity);
-                        Color.GetComponent<UnityEngine.Experimental.Rendering.Universal.Light2D>().color = BallControl.instance.ColorPointList[a].GetComponent<UnityEngine.Experimental.Rendering.Universal.Light2D>().color;
+                        GameObject whalepoint = Instantiate(BallControl.instance.WhalePoint, BallControl.instance.ColorPointList[a].transform.position, Quaternion.identity);
+                        whalepoint.GetComponent<UnityEngine.Experimental.Rendering.Universal.Light2D>().color = BallControl.instance.ColorPointList[a].GetComponent<UnityEngine.Experimental.Rendering.Universal.Light2D>().color;
                     }
                 }
             }
